@@ -6,7 +6,10 @@ using Xunit;
 
 namespace BrateRix.Tests
 {
-    /// <summary>Each sending job, started from the form's own controls, against a local receiver.</summary>
+    /// <summary>
+    /// Each sending job, started from the form's own controls, against a local receiver. Every form
+    /// starts from the default settings: IE 0x02 structured, IE 0x03 off, 34 02.80 S / 57 31.92 W.
+    /// </summary>
     public class SendingTests
     {
         [Fact]
@@ -24,8 +27,6 @@ namespace BrateRix.Tests
                 driver.Get<NumericUpDown>("numCourse").Value = 90;
                 driver.Get<CheckBox>("checkBox5").Checked = true;
                 driver.Get<ComboBox>("cmbPayloadHeader").SelectedIndex = 1;
-                driver.Get<CheckBox>("cbIncludeIE02").Checked = true;
-                driver.Get<CheckBox>("cbIncludeIE03").Checked = false;
                 DateTime before = DateTime.UtcNow.AddSeconds(-1);
 
                 byte[] message = driver.SendOne(receiver);
@@ -51,7 +52,6 @@ namespace BrateRix.Tests
                 driver.PointAt(receiver);
                 driver.Get<TextBox>("txtClientId").Text = "100";
                 driver.Get<NumericUpDown>("numConnections").Value = 2;
-                driver.Get<CheckBox>("cbIncludeIE02").Checked = true;
 
                 driver.Click("btnStart");
                 var batch = new[] { receiver.Next(), receiver.Next() }
@@ -117,8 +117,6 @@ namespace BrateRix.Tests
             using (var driver = new FormDriver())
             {
                 driver.PointAt(receiver);
-                driver.Get<CheckBox>("cbIncludeIE02").Checked = true;
-                driver.Get<CheckBox>("cbIncludeIE03").Checked = false;
                 driver.Get<RadioButton>("rbIE02StringPayload").Checked = true;
                 driver.Get<TextBox>("tbIE02StringPayload").Text = "54 4B 69";
 
@@ -142,10 +140,6 @@ namespace BrateRix.Tests
             using (var driver = new FormDriver())
             {
                 driver.PointAt(receiver);
-                driver.Get<CheckBox>("cbIncludeIE02").Checked = true;
-                driver.Get<RadioButton>("rbIE02CustomPayload").Checked = true;
-                driver.Get<TextBox>("txtLatitude").Text = "34 02.80 S";
-                driver.Get<TextBox>("txtLongitude").Text = "57 31.92 W";
                 driver.Get<CheckBox>("cbIncludeIE03").Checked = true;
                 driver.Get<CheckBox>("cbIE03UseSameAsPayload").Checked = false;
                 driver.Get<TextBox>("tbIE03Lat").Text = "10 30.00 N";
@@ -168,9 +162,6 @@ namespace BrateRix.Tests
             using (var driver = new FormDriver())
             {
                 driver.PointAt(receiver);
-                driver.Get<CheckBox>("cbIncludeIE02").Checked = true;
-                driver.Get<RadioButton>("rbIE02CustomPayload").Checked = true;
-                driver.Get<CheckBox>("cbIncludeIE03").Checked = false;
                 driver.Get<NumericUpDown>("numCourse").Value = 90;
 
                 driver.Get<CheckBox>("chkCorruptRandomByte").Checked = true;
