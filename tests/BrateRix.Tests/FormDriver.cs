@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -34,10 +36,21 @@ namespace BrateRix.Tests
         public FormDriver(bool keepSavedSettings = false)
         {
             if (!keepSavedSettings)
-                Settings.Default.Reset();
+                RestoreDefaultSettings();
             Form = new MainForm();
             Form.Show();
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Puts every setting back to its default in memory. Mono's Settings.Reset() keeps the
+        /// values that it loaded, so they are set one by one.
+        /// </summary>
+        public static void RestoreDefaultSettings()
+        {
+            foreach (SettingsProperty property in Settings.Default.Properties)
+                Settings.Default[property.Name] = TypeDescriptor.GetConverter(property.PropertyType)
+                    .ConvertFromInvariantString((string)property.DefaultValue);
         }
 
         public static T Field<T>(object owner, string name)

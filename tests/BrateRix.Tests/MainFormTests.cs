@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using BrateRix.Properties;
 using Xunit;
@@ -22,9 +23,11 @@ namespace BrateRix.Tests
         [Fact]
         public void What_the_form_saves_on_closing_a_new_form_shows()
         {
+            // A host of this run's own, so that a value left on disk by an earlier run can't pass.
+            string host = "receiver" + DateTime.Now.Ticks + ".example";
             using (var driver = new FormDriver())
             {
-                driver.Get<TextBox>("txtDestIP").Text = "receiver.example";
+                driver.Get<TextBox>("txtDestIP").Text = host;
                 driver.Get<NumericUpDown>("numPort").Value = 12345;
                 driver.Get<TextBox>("txtLatitude").Text = "10 30.00 N";
                 driver.Get<CheckBox>("cbIncludeIE03").Checked = true;
@@ -34,7 +37,7 @@ namespace BrateRix.Tests
             Settings.Default.Reload();
             using (var driver = new FormDriver(keepSavedSettings: true))
             {
-                Assert.Equal("receiver.example", driver.Get<TextBox>("txtDestIP").Text);
+                Assert.Equal(host, driver.Get<TextBox>("txtDestIP").Text);
                 Assert.Equal(12345m, driver.Get<NumericUpDown>("numPort").Value);
                 Assert.Equal("10 30.00 N", driver.Get<TextBox>("txtLatitude").Text);
                 Assert.True(driver.Get<CheckBox>("cbIncludeIE03").Checked);

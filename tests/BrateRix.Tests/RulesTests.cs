@@ -89,7 +89,7 @@ namespace BrateRix.Tests
         [Fact]
         public void Load_brings_saved_values_out_of_range_back_into_the_controls()
         {
-            Settings.Default.Reset();
+            FormDriver.RestoreDefaultSettings();
             Settings.Default.DestPort = 0;
             Settings.Default.IE03CepRadius = 5000;
             Settings.Default.SessionStatus = 3;
