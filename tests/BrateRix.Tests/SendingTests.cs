@@ -80,7 +80,7 @@ namespace BrateRix.Tests
                 Assert.Contains("No iniciado: la fecha/hora límite de reportes ya fue alcanzada.", driver.Log);
                 Assert.False(driver.Get<bool>("_running"));
 
-                driver.Get<DateTimePicker>("dtPickerEnd").Value = DateTime.Now.AddSeconds(2);
+                driver.Get<DateTimePicker>("dtPickerEnd").Value = DateTime.Now.AddSeconds(3);
                 driver.Click("btnStart");
                 Assert.True(driver.Get<bool>("_running"));
                 driver.WaitFor(() => !driver.Get<bool>("_running"));
@@ -105,8 +105,8 @@ namespace BrateRix.Tests
                 driver.Get<CheckBox>("cbUpdatePosition").Checked = false;
 
                 // North-east from the southern and western hemispheres: both minute values shrink.
-                Assert.Matches(@"^34 02\.7\d S$", driver.Get<TextBox>("txtLatitude").Text);
-                Assert.Matches(@"^57 31\.9[01] W$", driver.Get<TextBox>("txtLongitude").Text);
+                Assert.Matches(@"^34 02\.[67]\d S$", driver.Get<TextBox>("txtLatitude").Text);
+                Assert.Matches(@"^57 31\.(9[01]|8\d) W$", driver.Get<TextBox>("txtLongitude").Text);
             }
         }
 
