@@ -328,8 +328,8 @@ namespace BrateRix
             numConnections.Value = Math.Max(1, Math.Min(100, connections > 0 ? connections : 1));
             // The CIR falls back to the client id, then to "0".
             txtSender.Text = NormalizePayloadCir(savedSender, txtClientId.Text);
-            nudMOMSN.Value = Math.Max(nudMOMSN.Minimum, Math.Min(nudMOMSN.Maximum, momsn > 0 ? (decimal)momsn : 1));
-            nudMTMSN.Value = Math.Max(nudMTMSN.Minimum, Math.Min(nudMTMSN.Maximum, mtmsn >= 0 ? (decimal)mtmsn : 0));
+            nudMOMSN.Value = Math.Max(nudMOMSN.Minimum, Math.Min(nudMOMSN.Maximum, momsn > 0 ? momsn : 1));
+            nudMTMSN.Value = Math.Max(nudMTMSN.Minimum, Math.Min(nudMTMSN.Maximum, mtmsn >= 0 ? mtmsn : 0));
             chkTOSUseSystemTime.Checked = tosUseSystemTime;
             try { dtPickerIE01.Value = tosDate; } catch { dtPickerIE01.Value = DateTime.Now; }
 
@@ -338,7 +338,7 @@ namespace BrateRix
             cbIE03UseSameAsPayload.Checked = ie03UseSameAsPayload;
             tbIE03Lat.Text = ie03Lat;
             tbIE03Lon.Text = ie03Lon;
-            nudCEPRadius.Value = Math.Max(nudCEPRadius.Minimum, Math.Min(nudCEPRadius.Maximum, ie03CepRadius > 0 ? (decimal)ie03CepRadius : 10));
+            nudCEPRadius.Value = Math.Max(nudCEPRadius.Minimum, Math.Min(nudCEPRadius.Maximum, ie03CepRadius > 0 ? ie03CepRadius : 10));
 
             // An unknown saved status selects the first item.
             int sessionStatusIdx = Array.IndexOf(ValidSessionStatuses, (byte)sessionStatus);
@@ -757,10 +757,6 @@ namespace BrateRix
                         // previous one.
                         DateTime timestampUtc = baseTimestampUtc.AddSeconds(connectionIndex);
                         DateTime sessionTimeUtc = useSystemSessionTime ? DateTime.UtcNow : configuredSessionTimeUtc;
-                        double latitude = lat;
-                        double longitude = lon;
-                        double drift = speed;
-                        int direction = course;
                         byte[] ie02Payload = null;
 
                         if (includeIe02)
@@ -774,7 +770,7 @@ namespace BrateRix
                             else
                             {
                                 ie02Payload = MessagePacker.Pack(
-                                    payloadCir, timestampUtc, latitude, longitude, drift, direction, fishing, ack, payloadHeader);
+                                    payloadCir, timestampUtc, lat, lon, speed, course, fishing, ack, payloadHeader);
                                 // The field fault applies only to the structured payload. A hex
                                 // payload is sent as typed.
                                 if (illegalData)
@@ -1378,7 +1374,7 @@ namespace BrateRix
             // many distinct positions and would never end otherwise. Each chosen byte is redrawn
             // until it differs, so exactly that many bytes change.
             int corruptBytes = Math.Min(requestedCorruptBytes, message.Length);
-            var indexes = new System.Collections.Generic.HashSet<int>();
+            var indexes = new HashSet<int>();
             lock (_rngLock)
             {
                 while (indexes.Count < corruptBytes)
@@ -1504,8 +1500,7 @@ namespace BrateRix
 
         private void acercaDeToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            var f = new About();
-            f.ShowDialog();
+            new About().ShowDialog();
         }
     }
 }
