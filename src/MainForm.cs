@@ -1312,7 +1312,7 @@ namespace BrateRix
         /// </summary>
         private static void ApplyIllegalPayloadFieldMutation(byte[] payload, string illegalField)
         {
-            if (payload == null || payload.Length != 17)
+            if (payload == null || payload.Length != MessagePacker.PayloadLength)
                 return;
 
             switch (illegalField)

@@ -10,7 +10,7 @@ namespace BrateRix
     /// </summary>
     public static class MessagePacker
     {
-        private const int PayloadLength = 17;
+        internal const int PayloadLength = 17;
 
         public static byte[] Pack(
             uint payloadCir,
