@@ -64,33 +64,33 @@ namespace BrateRix
             this.gbIE01 = new System.Windows.Forms.GroupBox();
             this.dtPickerIE01 = new System.Windows.Forms.DateTimePicker();
             this.chkTOSUseSystemTime = new System.Windows.Forms.CheckBox();
-            this.label4 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
+            this.lblSessionTime = new System.Windows.Forms.Label();
+            this.lblMTMSN = new System.Windows.Forms.Label();
             this.nudMTMSN = new System.Windows.Forms.NumericUpDown();
-            this.label2 = new System.Windows.Forms.Label();
+            this.lblMOMSN = new System.Windows.Forms.Label();
             this.cbSessionStatus = new System.Windows.Forms.ComboBox();
             this.nudMOMSN = new System.Windows.Forms.NumericUpDown();
-            this.label1 = new System.Windows.Forms.Label();
+            this.lblSessionStatus = new System.Windows.Forms.Label();
             this.lblImei = new System.Windows.Forms.Label();
             this.txtImei = new System.Windows.Forms.TextBox();
             this.lblClientId = new System.Windows.Forms.Label();
             this.txtClientId = new System.Windows.Forms.TextBox();
             this.gbIE02 = new System.Windows.Forms.GroupBox();
-            this.groupBox3 = new System.Windows.Forms.GroupBox();
+            this.gbIE02Flags = new System.Windows.Forms.GroupBox();
             this.cbIE02FlagACK = new System.Windows.Forms.CheckBox();
-            this.checkBox5 = new System.Windows.Forms.CheckBox();
+            this.cbIE02FlagFishing = new System.Windows.Forms.CheckBox();
             this.tbIE02StringPayload = new System.Windows.Forms.TextBox();
             this.rbIE02StringPayload = new System.Windows.Forms.RadioButton();
             this.rbIE02CustomPayload = new System.Windows.Forms.RadioButton();
             this.cbIncludeIE02 = new System.Windows.Forms.CheckBox();
             this.gbIE03 = new System.Windows.Forms.GroupBox();
-            this.label5 = new System.Windows.Forms.Label();
+            this.lblCEPRadius = new System.Windows.Forms.Label();
             this.cbIE03UseSameAsPayload = new System.Windows.Forms.CheckBox();
             this.nudCEPRadius = new System.Windows.Forms.NumericUpDown();
-            this.label7 = new System.Windows.Forms.Label();
+            this.lblIE03Lat = new System.Windows.Forms.Label();
             this.cbIncludeIE03 = new System.Windows.Forms.CheckBox();
             this.tbIE03Lat = new System.Windows.Forms.TextBox();
-            this.label8 = new System.Windows.Forms.Label();
+            this.lblIE03Lon = new System.Windows.Forms.Label();
             this.tbIE03Lon = new System.Windows.Forms.TextBox();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.acercaDeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -111,7 +111,7 @@ namespace BrateRix
             ((System.ComponentModel.ISupportInitialize)(this.nudMTMSN)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.nudMOMSN)).BeginInit();
             this.gbIE02.SuspendLayout();
-            this.groupBox3.SuspendLayout();
+            this.gbIE02Flags.SuspendLayout();
             this.gbIE03.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudCEPRadius)).BeginInit();
             this.menuStrip1.SuspendLayout();
@@ -602,13 +602,13 @@ namespace BrateRix
             // 
             this.gbIE01.Controls.Add(this.dtPickerIE01);
             this.gbIE01.Controls.Add(this.chkTOSUseSystemTime);
-            this.gbIE01.Controls.Add(this.label4);
-            this.gbIE01.Controls.Add(this.label3);
+            this.gbIE01.Controls.Add(this.lblSessionTime);
+            this.gbIE01.Controls.Add(this.lblMTMSN);
             this.gbIE01.Controls.Add(this.nudMTMSN);
-            this.gbIE01.Controls.Add(this.label2);
+            this.gbIE01.Controls.Add(this.lblMOMSN);
             this.gbIE01.Controls.Add(this.cbSessionStatus);
             this.gbIE01.Controls.Add(this.nudMOMSN);
-            this.gbIE01.Controls.Add(this.label1);
+            this.gbIE01.Controls.Add(this.lblSessionStatus);
             this.gbIE01.Controls.Add(this.lblImei);
             this.gbIE01.Controls.Add(this.txtImei);
             this.gbIE01.Controls.Add(this.lblClientId);
@@ -639,23 +639,23 @@ namespace BrateRix
             this.chkTOSUseSystemTime.Text = "Usar hora actual";
             this.chkTOSUseSystemTime.UseVisualStyleBackColor = true;
             // 
-            // label4
+            // lblSessionTime
             // 
-            this.label4.AutoSize = true;
-            this.label4.Location = new System.Drawing.Point(13, 166);
-            this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(135, 13);
-            this.label4.TabIndex = 20;
-            this.label4.Text = "Hora de la sesión (4 bytes):";
+            this.lblSessionTime.AutoSize = true;
+            this.lblSessionTime.Location = new System.Drawing.Point(13, 166);
+            this.lblSessionTime.Name = "lblSessionTime";
+            this.lblSessionTime.Size = new System.Drawing.Size(135, 13);
+            this.lblSessionTime.TabIndex = 20;
+            this.lblSessionTime.Text = "Hora de la sesión (4 bytes):";
             // 
-            // label3
+            // lblMTMSN
             // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(55, 140);
-            this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(93, 13);
-            this.label3.TabIndex = 18;
-            this.label3.Text = "MTMSN (2 bytes):";
+            this.lblMTMSN.AutoSize = true;
+            this.lblMTMSN.Location = new System.Drawing.Point(55, 140);
+            this.lblMTMSN.Name = "lblMTMSN";
+            this.lblMTMSN.Size = new System.Drawing.Size(93, 13);
+            this.lblMTMSN.TabIndex = 18;
+            this.lblMTMSN.Text = "MTMSN (2 bytes):";
             // 
             // nudMTMSN
             // 
@@ -665,14 +665,14 @@ namespace BrateRix
             this.nudMTMSN.Size = new System.Drawing.Size(100, 20);
             this.nudMTMSN.TabIndex = 19;
             // 
-            // label2
+            // lblMOMSN
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(54, 111);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(94, 13);
-            this.label2.TabIndex = 16;
-            this.label2.Text = "MOMSN (2 bytes):";
+            this.lblMOMSN.AutoSize = true;
+            this.lblMOMSN.Location = new System.Drawing.Point(54, 111);
+            this.lblMOMSN.Name = "lblMOMSN";
+            this.lblMOMSN.Size = new System.Drawing.Size(94, 13);
+            this.lblMOMSN.TabIndex = 16;
+            this.lblMOMSN.Text = "MOMSN (2 bytes):";
             // 
             // cbSessionStatus
             // 
@@ -702,14 +702,14 @@ namespace BrateRix
             this.nudMOMSN.TabIndex = 17;
             this.nudMOMSN.Value = new decimal(new int[] { 1, 0, 0, 0 });
             // 
-            // label1
+            // lblSessionStatus
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(19, 81);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(129, 13);
-            this.label1.TabIndex = 4;
-            this.label1.Text = "Estado de sesión (1 byte):";
+            this.lblSessionStatus.AutoSize = true;
+            this.lblSessionStatus.Location = new System.Drawing.Point(19, 81);
+            this.lblSessionStatus.Name = "lblSessionStatus";
+            this.lblSessionStatus.Size = new System.Drawing.Size(129, 13);
+            this.lblSessionStatus.TabIndex = 4;
+            this.lblSessionStatus.Text = "Estado de sesión (1 byte):";
             // 
             // lblImei
             // 
@@ -747,7 +747,7 @@ namespace BrateRix
             // 
             // gbIE02
             // 
-            this.gbIE02.Controls.Add(this.groupBox3);
+            this.gbIE02.Controls.Add(this.gbIE02Flags);
             this.gbIE02.Controls.Add(this.tbIE02StringPayload);
             this.gbIE02.Controls.Add(this.rbIE02StringPayload);
             this.gbIE02.Controls.Add(this.rbIE02CustomPayload);
@@ -762,16 +762,16 @@ namespace BrateRix
             this.gbIE02.TabStop = false;
             this.gbIE02.Text = "SBD IE 0x02 - Payload";
             // 
-            // groupBox3
+            // gbIE02Flags
             // 
-            this.groupBox3.Controls.Add(this.cbIE02FlagACK);
-            this.groupBox3.Controls.Add(this.checkBox5);
-            this.groupBox3.Location = new System.Drawing.Point(13, 357);
-            this.groupBox3.Name = "groupBox3";
-            this.groupBox3.Size = new System.Drawing.Size(360, 115);
-            this.groupBox3.TabIndex = 5;
-            this.groupBox3.TabStop = false;
-            this.groupBox3.Text = "Banderas";
+            this.gbIE02Flags.Controls.Add(this.cbIE02FlagACK);
+            this.gbIE02Flags.Controls.Add(this.cbIE02FlagFishing);
+            this.gbIE02Flags.Location = new System.Drawing.Point(13, 357);
+            this.gbIE02Flags.Name = "gbIE02Flags";
+            this.gbIE02Flags.Size = new System.Drawing.Size(360, 115);
+            this.gbIE02Flags.TabIndex = 5;
+            this.gbIE02Flags.TabStop = false;
+            this.gbIE02Flags.Text = "Banderas";
             // 
             // cbIE02FlagACK
             // 
@@ -783,15 +783,15 @@ namespace BrateRix
             this.cbIE02FlagACK.Text = "Flag ACK";
             this.cbIE02FlagACK.UseVisualStyleBackColor = true;
             // 
-            // checkBox5
+            // cbIE02FlagFishing
             // 
-            this.checkBox5.AutoSize = true;
-            this.checkBox5.Location = new System.Drawing.Point(7, 19);
-            this.checkBox5.Name = "checkBox5";
-            this.checkBox5.Size = new System.Drawing.Size(74, 17);
-            this.checkBox5.TabIndex = 5;
-            this.checkBox5.Text = "Pescando";
-            this.checkBox5.UseVisualStyleBackColor = true;
+            this.cbIE02FlagFishing.AutoSize = true;
+            this.cbIE02FlagFishing.Location = new System.Drawing.Point(7, 19);
+            this.cbIE02FlagFishing.Name = "cbIE02FlagFishing";
+            this.cbIE02FlagFishing.Size = new System.Drawing.Size(74, 17);
+            this.cbIE02FlagFishing.TabIndex = 5;
+            this.cbIE02FlagFishing.Text = "Pescando";
+            this.cbIE02FlagFishing.UseVisualStyleBackColor = true;
             // 
             // tbIE02StringPayload
             // 
@@ -836,13 +836,13 @@ namespace BrateRix
             // 
             // gbIE03
             // 
-            this.gbIE03.Controls.Add(this.label5);
+            this.gbIE03.Controls.Add(this.lblCEPRadius);
             this.gbIE03.Controls.Add(this.cbIE03UseSameAsPayload);
             this.gbIE03.Controls.Add(this.nudCEPRadius);
-            this.gbIE03.Controls.Add(this.label7);
+            this.gbIE03.Controls.Add(this.lblIE03Lat);
             this.gbIE03.Controls.Add(this.cbIncludeIE03);
             this.gbIE03.Controls.Add(this.tbIE03Lat);
-            this.gbIE03.Controls.Add(this.label8);
+            this.gbIE03.Controls.Add(this.lblIE03Lon);
             this.gbIE03.Controls.Add(this.tbIE03Lon);
             this.gbIE03.Location = new System.Drawing.Point(12, 634);
             this.gbIE03.Name = "gbIE03";
@@ -851,14 +851,14 @@ namespace BrateRix
             this.gbIE03.TabStop = false;
             this.gbIE03.Text = "SBD IE 0x03 - Datos de ubicación MO";
             // 
-            // label5
+            // lblCEPRadius
             // 
-            this.label5.AutoSize = true;
-            this.label5.Location = new System.Drawing.Point(3, 139);
-            this.label5.Name = "label5";
-            this.label5.Size = new System.Drawing.Size(104, 13);
-            this.label5.TabIndex = 5;
-            this.label5.Text = "Radio CEP (1-2000):";
+            this.lblCEPRadius.AutoSize = true;
+            this.lblCEPRadius.Location = new System.Drawing.Point(3, 139);
+            this.lblCEPRadius.Name = "lblCEPRadius";
+            this.lblCEPRadius.Size = new System.Drawing.Size(104, 13);
+            this.lblCEPRadius.TabIndex = 5;
+            this.lblCEPRadius.Text = "Radio CEP (1-2000):";
             // 
             // cbIE03UseSameAsPayload
             // 
@@ -878,14 +878,14 @@ namespace BrateRix
             this.nudCEPRadius.Size = new System.Drawing.Size(100, 20);
             this.nudCEPRadius.TabIndex = 6;
             // 
-            // label7
+            // lblIE03Lat
             // 
-            this.label7.AutoSize = true;
-            this.label7.Location = new System.Drawing.Point(65, 89);
-            this.label7.Name = "label7";
-            this.label7.Size = new System.Drawing.Size(42, 13);
-            this.label7.TabIndex = 0;
-            this.label7.Text = "Latitud:";
+            this.lblIE03Lat.AutoSize = true;
+            this.lblIE03Lat.Location = new System.Drawing.Point(65, 89);
+            this.lblIE03Lat.Name = "lblIE03Lat";
+            this.lblIE03Lat.Size = new System.Drawing.Size(42, 13);
+            this.lblIE03Lat.TabIndex = 0;
+            this.lblIE03Lat.Text = "Latitud:";
             // 
             // cbIncludeIE03
             // 
@@ -904,14 +904,14 @@ namespace BrateRix
             this.tbIE03Lat.Size = new System.Drawing.Size(220, 20);
             this.tbIE03Lat.TabIndex = 1;
             // 
-            // label8
+            // lblIE03Lon
             // 
-            this.label8.AutoSize = true;
-            this.label8.Location = new System.Drawing.Point(56, 112);
-            this.label8.Name = "label8";
-            this.label8.Size = new System.Drawing.Size(51, 13);
-            this.label8.TabIndex = 2;
-            this.label8.Text = "Longitud:";
+            this.lblIE03Lon.AutoSize = true;
+            this.lblIE03Lon.Location = new System.Drawing.Point(56, 112);
+            this.lblIE03Lon.Name = "lblIE03Lon";
+            this.lblIE03Lon.Size = new System.Drawing.Size(51, 13);
+            this.lblIE03Lon.TabIndex = 2;
+            this.lblIE03Lon.Text = "Longitud:";
             // 
             // tbIE03Lon
             // 
@@ -986,8 +986,8 @@ namespace BrateRix
             ((System.ComponentModel.ISupportInitialize)(this.nudMOMSN)).EndInit();
             this.gbIE02.ResumeLayout(false);
             this.gbIE02.PerformLayout();
-            this.groupBox3.ResumeLayout(false);
-            this.groupBox3.PerformLayout();
+            this.gbIE02Flags.ResumeLayout(false);
+            this.gbIE02Flags.PerformLayout();
             this.gbIE03.ResumeLayout(false);
             this.gbIE03.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.nudCEPRadius)).EndInit();
@@ -1043,12 +1043,12 @@ namespace BrateRix
         private System.Windows.Forms.ListBox lstConnectionStatus;
         private System.Windows.Forms.CheckBox cbUpdatePosition;
         private System.Windows.Forms.GroupBox gbIE02;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label lblMOMSN;
         private System.Windows.Forms.ComboBox cbSessionStatus;
         private System.Windows.Forms.NumericUpDown nudMOMSN;
-        private System.Windows.Forms.Label label1;
-        private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label lblSessionStatus;
+        private System.Windows.Forms.Label lblSessionTime;
+        private System.Windows.Forms.Label lblMTMSN;
         private System.Windows.Forms.NumericUpDown nudMTMSN;
         private System.Windows.Forms.CheckBox chkTOSUseSystemTime;
         private System.Windows.Forms.TextBox tbIE02StringPayload;
@@ -1058,15 +1058,15 @@ namespace BrateRix
         private System.Windows.Forms.GroupBox gbIE03;
         private System.Windows.Forms.CheckBox cbIncludeIE03;
         private System.Windows.Forms.CheckBox cbIE03UseSameAsPayload;
-        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label lblIE03Lat;
         private System.Windows.Forms.TextBox tbIE03Lat;
-        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.Label lblIE03Lon;
         private System.Windows.Forms.TextBox tbIE03Lon;
-        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.Label lblCEPRadius;
         private System.Windows.Forms.NumericUpDown nudCEPRadius;
         private System.Windows.Forms.DateTimePicker dtPickerIE01;
-        private System.Windows.Forms.GroupBox groupBox3;
-        private System.Windows.Forms.CheckBox checkBox5;
+        private System.Windows.Forms.GroupBox gbIE02Flags;
+        private System.Windows.Forms.CheckBox cbIE02FlagFishing;
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem acercaDeToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem acercaDeToolStripMenuItem1;

@@ -476,7 +476,7 @@ namespace BrateRix
             grpMessage.Enabled = ie02Enabled && !stringPayload;
             grpPosition.Enabled = ie02Enabled && !stringPayload;
             grpMotion.Enabled = ie02Enabled && !stringPayload;
-            groupBox3.Enabled = ie02Enabled && !stringPayload;
+            gbIE02Flags.Enabled = ie02Enabled && !stringPayload;
             tbIE02StringPayload.Enabled = ie02Enabled && stringPayload;
         }
 
@@ -496,9 +496,9 @@ namespace BrateRix
             cbIE03UseSameAsPayload.Enabled = ie03UseIe02Position;
             bool useManualPosition = ie03Enabled && !cbIE03UseSameAsPayload.Checked;
 
-            label5.Enabled = ie03Enabled;
-            label7.Enabled = useManualPosition;
-            label8.Enabled = useManualPosition;
+            lblCEPRadius.Enabled = ie03Enabled;
+            lblIE03Lat.Enabled = useManualPosition;
+            lblIE03Lon.Enabled = useManualPosition;
             tbIE03Lat.Enabled = useManualPosition;
             tbIE03Lon.Enabled = useManualPosition;
             nudCEPRadius.Enabled = ie03Enabled;
@@ -1029,7 +1029,7 @@ namespace BrateRix
                 Course = (int)numCourse.Value,
                 PayloadCir = payloadCir,
                 PayloadHeader = GetSelectedPayloadHeader(),
-                Fishing = checkBox5.Checked,
+                Fishing = cbIE02FlagFishing.Checked,
                 Ack = cbIE02FlagACK.Checked,
                 Imei = imei,
                 ClientId = clientId,

@@ -25,7 +25,7 @@ namespace BrateRix.Tests
                 driver.Get<TextBox>("txtLongitude").Text = "57 31.92 W";
                 driver.Get<NumericUpDown>("numSpeed").Value = 10;
                 driver.Get<NumericUpDown>("numCourse").Value = 90;
-                driver.Get<CheckBox>("checkBox5").Checked = true;
+                driver.Get<CheckBox>("cbIE02FlagFishing").Checked = true;
                 driver.Get<ComboBox>("cmbPayloadHeader").SelectedIndex = 1;
                 DateTime before = DateTime.UtcNow.AddSeconds(-1);
 
