@@ -1498,7 +1498,7 @@ namespace BrateRix
             return ValidSessionStatuses[idx];
         }
 
-        private void acercaDeToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void acercaDeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             new About().ShowDialog();
         }
