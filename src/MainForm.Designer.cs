@@ -438,7 +438,7 @@ namespace BrateRix
             this.chkPayloadUseSystemTime.TabIndex = 2;
             this.chkPayloadUseSystemTime.Text = "Usar hora actual";
             this.chkPayloadUseSystemTime.UseVisualStyleBackColor = true;
-            this.chkPayloadUseSystemTime.CheckedChanged += new System.EventHandler(this.chkUseSystemTime_CheckedChanged);
+            this.chkPayloadUseSystemTime.CheckedChanged += new System.EventHandler(this.chkPayloadUseSystemTime_CheckedChanged);
             // 
             // lblTimestamp
             // 

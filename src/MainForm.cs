@@ -345,7 +345,7 @@ namespace BrateRix
             cbSessionStatus.SelectedIndex = sessionStatusIdx >= 0 ? sessionStatusIdx : 0;
 
             // Re-run because setting Checked to its current value raises no event.
-            chkUseSystemTime_CheckedChanged(null, null);
+            chkPayloadUseSystemTime_CheckedChanged(null, null);
             chkTOSUseSystemTime_CheckedChanged(null, null);
             UpdateIe02State();
             UpdateIe03State();
@@ -355,7 +355,7 @@ namespace BrateRix
         /// The picker shows the current time only when toggled. The sent time is read from
         /// DateTime.UtcNow at build time.
         /// </summary>
-        private void chkUseSystemTime_CheckedChanged(object sender, EventArgs e)
+        private void chkPayloadUseSystemTime_CheckedChanged(object sender, EventArgs e)
         {
             dtpTimestamp.Enabled = !chkPayloadUseSystemTime.Checked;
             if (chkPayloadUseSystemTime.Checked)
